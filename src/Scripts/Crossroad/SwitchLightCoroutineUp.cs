@@ -1,0 +1,54 @@
+using UnityEngine;
+using System.Collections;
+
+public class SwitchLightCoroutineUp : MonoBehaviour {
+	
+	private PlayMakerFSM lightUpFSM;
+	
+	// Use this for initialization
+	void Start () {
+
+		GameObject.Find("BoxUp").transform.FindChild("Mesh").renderer.materials[2].color = new Color(0.09803922f, 0.09803922f, 0.09803922f, 1f);
+		GameObject.Find("BoxUp").transform.FindChild("Mesh").renderer.materials[1].color = new Color(0.09803922f, 0.09803922f, 0.09803922f, 1f);
+		GameObject.Find("BoxUp").transform.FindChild("Mesh").renderer.materials[3].color = new Color(0.11764706f, 0.11764706f, 0.11764706f, 1f);
+		GameObject.Find("BoxUp").transform.FindChild("Mesh").renderer.materials[0].color = Color.white;
+		
+		GameObject.Find("traffic_lights_euUP").transform.FindChild("Mesh 1").renderer.materials[2].color = Color.white;
+		GameObject.Find("traffic_lights_euUP").transform.FindChild("Mesh 1").renderer.materials[4].color = new Color(0.09803922f, 0.09803922f, 0.09803922f, 1f);
+		
+		lightUpFSM = gameObject.GetComponent(typeof(PlayMakerFSM)) as PlayMakerFSM;				
+
+	}
+	
+	private void DisableCollider(){
+		GameObject.Find("sensorUp").collider.enabled = false;
+	}
+	
+	private void EnableCollider(){
+		GameObject.Find("sensorUp").collider.enabled = true;
+	}
+
+	
+	private IEnumerator SwitchLightToG(bool state){
+		GameObject.Find("BoxUp").transform.FindChild("Mesh").renderer.materials[2].color = Color.white;
+		GameObject.Find("BoxUp").transform.FindChild("Mesh").renderer.materials[0].color = new Color(0.09803922f, 0.09803922f, 0.09803922f, 1f);
+		
+		GameObject.Find("traffic_lights_euUP").transform.FindChild("Mesh 1").renderer.materials[4].color = Color.white;
+		GameObject.Find("traffic_lights_euUP").transform.FindChild("Mesh 1").renderer.materials[2].color = new Color(0.09803922f, 0.09803922f, 0.09803922f, 1f);
+		yield return new WaitForSeconds(0.75f);
+		
+		lightUpFSM.Fsm.Event("backFromGreenToListener");
+	}
+	
+	private IEnumerator SwitchLightToR(bool state){
+
+		GameObject.Find("BoxUp").transform.FindChild("Mesh").renderer.materials[2].color = new Color(0.09803922f, 0.09803922f, 0.09803922f, 1f);
+		GameObject.Find("BoxUp").transform.FindChild("Mesh").renderer.materials[0].color = Color.white;
+
+		GameObject.Find("traffic_lights_euUP").transform.FindChild("Mesh 1").renderer.materials[2].color = Color.white;
+		GameObject.Find("traffic_lights_euUP").transform.FindChild("Mesh 1").renderer.materials[4].color = new Color(0.09803922f, 0.09803922f, 0.09803922f, 1f);
+		yield return new WaitForSeconds(0.75f);
+		
+		lightUpFSM.Fsm.Event("backFromRedToListener");
+	}
+}
