@@ -842,9 +842,9 @@ private void SetRBToNonStatic(GameObject RB){
 				while (true) {
 			score = TempFSM.FsmVariables.GetFsmInt ("AmountCars").Value + TempFSM.FsmVariables.GetFsmInt ("AmountTrams").Value;
 			if(score <= 450){
-				timeLoop = 15f;
+				TrainTimeLoop = 15f;
 			} else{
-				timeLoop = 25f;
+				TrainTimeLoop = 25f;
 				TrainPercentageIncrease = 3;
 			}
 						yield return new WaitForSeconds (TrainTimeLoop);

@@ -18,7 +18,7 @@ public class FacebookOpen : MonoBehaviour {
 				GameObject.Find("LikeUs").SetActive(false);
 			}
 
-            AudioListenerControll.instance.SetScoreFont(PlayerPrefs.GetInt("GatheredPoints") + 500);
+            AudioListenerControll.instance.SetScoreFont(PlayerPrefs.GetInt("GatheredPoints"));
 		}
 		
 		Application.OpenURL("http://www.facebook.com/TrafficVille");

@@ -230,6 +230,7 @@ public class SpeedControll : MonoBehaviour
 	}
 	
 	public void SetCreatedNext(bool sp){
+		createdNext = sp;
 	}
 	public bool GetCreatedNext(){
 		return createdNext;
