@@ -69,6 +69,8 @@ namespace UnityEngine
 			return null;
 		}
 
+		public Component[] GetComponents(Type type) { return components.FindAll(c => type.IsInstanceOfType(c)).ToArray(); }
+
 		public Component AddComponent(Type type)
 		{
 			Component c = (Component)Activator.CreateInstance(type);
@@ -89,14 +91,15 @@ namespace UnityEngine
 		}
 
 		public void SendMessage(string methodName) { SendMessage(methodName, null); }
+		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
 
-		public void SendMessage(string methodName, object value)
+		public void SendMessage(string methodName, object value, SendMessageOptions options)
 		{
 			if (!activeInHierarchy) return;
 			bool received = false;
 			foreach (Component c in components.ToArray())
 				if (c is MonoBehaviour && Engine.Call((MonoBehaviour)c, methodName, value == null ? new object[0] : new object[] { value })) received = true;
-			if (!received) Debug.LogError("SendMessage " + methodName + " has no receiver!");
+			if (!received && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessage " + methodName + " has no receiver!");
 		}
 
 		public static GameObject Find(string name)
@@ -110,6 +113,8 @@ namespace UnityEngine
 			return Engine.objects.FindAll(go => go.tag == tag && go.activeInHierarchy).ToArray();
 		}
 	}
+
+	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 
 	public class Component : Object
 	{
@@ -408,7 +413,6 @@ namespace UnityEngine
 			objects.Clear(); assets.Clear(); destroyQueue.Clear();
 			time = 0; frame = 0; playing = false;
 			Input.pressed.Clear(); Input.down.Clear();
-			PlayerPrefs.DeleteAll();
 		}
 
 		public static void RegisterAsset(string name, GameObject asset)
