@@ -3,13 +3,6 @@ using Xunit;
 
 public class FacebookTests : GameTest
 {
-	static string ScoreDigits()
-	{
-		string shown = string.Empty;
-		for (int i = 5; i >= 0; i--) shown += Material("Digit" + i).Substring(5);
-		return shown;
-	}
-
 	// Job 16: liking the page gives 500 points once and shows the points the player has.
 	[Fact]
 	public void LikingThePageGives500PointsOnceAndShowsThem()

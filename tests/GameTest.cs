@@ -26,6 +26,14 @@ public abstract class GameTest
 	protected static PlayMakerFSM Fsm(string name) { return Script<PlayMakerFSM>(name); }
 	protected static string Material(string name, int index = 0) { return Get(name).renderer.materials[index].name; }
 
+	// the shop's six score digits, as read left to right
+	protected static string ScoreDigits()
+	{
+		string shown = string.Empty;
+		for (int i = 5; i >= 0; i--) shown += Material("Digit" + i).Substring(5);
+		return shown;
+	}
+
 	// a vehicle of the pool, brought on the road as the SpawnManager graph does
 	protected void Drive(string vehicle, float x, float z, float speed)
 	{

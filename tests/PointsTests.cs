@@ -5,13 +5,6 @@ public class PointsTests : GameTest
 {
 	static string Text(string name) { return (Get(name).GetComponent(typeof(TextMesh)) as TextMesh).text; }
 
-	static string ScoreDigits()
-	{
-		string shown = string.Empty;
-		for (int i = 5; i >= 0; i--) shown += Material("Digit" + i).Substring(5);
-		return shown;
-	}
-
 	// Job 11: a game's score adds to the gathered points, and the shop shows them in its text and digits.
 	[Fact]
 	public void TheGamesScoreIsGatheredAndTheShopShowsIt()
