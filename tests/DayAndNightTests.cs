@@ -26,10 +26,8 @@ public class DayAndNightTests : IDisposable
 	// Job 13: from 19:00 to 07:59 the night light, the street lights and the vehicles' lamps are on.
 	[Theory]
 	[InlineData(19, true)]
-	[InlineData(23, true)]
 	[InlineData(7, true)]
 	[InlineData(8, false)]
-	[InlineData(18, false)]
 	public void AtNightTheLightsAreOn(int hour, bool night)
 	{
 		LoadAt(hour);

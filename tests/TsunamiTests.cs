@@ -24,7 +24,7 @@ public class TsunamiTests : GameTest
 		Run("var SpawnManager TsunamisAmount 1", "wait 0.02");
 		Assert.True(Get("TsunamiButton").activeSelf);
 		Drive("VehicleUp1a", 8.5f, 0f, 10f);
-		Run("active FTD1 true", "active train true", "send SpawnManager ClickTsunemiButton", "wait 0.02");
+		Run("active FTD1 true", "active train true", "send SpawnManager WaitRandomSecondTrainUp", "send SpawnManager ClickTsunemiButton", "wait 0.02");
 		Assert.True(WaitRandomSeconds.instance.tsunami);
 		Assert.False(Get("TsunamiButton").activeSelf);
 		Assert.Equal(0, PlayerPrefs.GetInt("TsunamisBought"));
@@ -42,6 +42,7 @@ public class TsunamiTests : GameTest
 		Assert.True(Get("Tsunami").transform.position.x < 290f);
 
 		Run("wait 30");
+		Assert.DoesNotContain("CreateTrainUpAfterWaiting", Fsm("SpawnManager").Fsm.events);
 		Assert.False(Get("Tsunami").activeSelf);
 		Assert.False(WaitRandomSeconds.instance.tsunami);
 		Assert.True(Get("BPause").collider.enabled);
