@@ -6,8 +6,6 @@ using UnityEngine;
 
 public static class Scene
 {
-	static readonly Color Dark = new Color(0.09803922f, 0.09803922f, 0.09803922f, 1f);
-
 	// The eight lanes: the vehicles' names (as SetFurtherPosition and ResetRB read them), tags and starts.
 	public static readonly string[] Lanes = { "Up1", "Up2", "Down1", "Down2", "Left1", "Left2", "Right1", "Right2" };
 	static readonly string[] VehicleNames = { "VehicleUp1", "VehicleUp2", "VehicleDown1", "VehicleDown2", "VehicleLeftDown", "VehicleLeft", "VehicleRightUp", "VehicleRight" };
@@ -86,7 +84,7 @@ public static class Scene
 		GameObject night = Obj("Directional night");
 		Add<Light>(night).enabled = false;
 		Add<DayOrNight>(night);
-		for (int i = 1; i <= 4; i++) Lamps(Obj("StreetLight" + i, null, "StreetLight"), "Spotlight");
+		for (int i = 1; i <= 2; i++) Lamps(Obj("StreetLight" + i, null, "StreetLight"), "Spotlight");
 
 		// traffic lights: the light (script and FSM), its box, the crossroad's pole and the lane's sensor
 		string[] sides = { "Up", "Down", "Left", "Right", "TrainUp", "TrainDown" };
@@ -150,9 +148,9 @@ public static class Scene
 		// the wave and what it pushes with; the meteor shower
 		GameObject wave = Obj("Tsunami");
 		Add<TsunamiMovement>(wave);
-		Add<BoxCollider>(Obj("Push", wave, "Push"));
-		Add<BoxCollider>(Obj("CubePush", wave, "Push"));
-		Add<BoxCollider>(Obj("Water", wave, "Water"));
+		Obj("Push", wave, "Push");
+		Obj("CubePush", wave, "Push");
+		Obj("Water", wave, "Water");
 		Add<MeteoritesControll>(Obj("MeteoritesControll"));
 
 		// the menu camera: score, shop, sound, Facebook and high scores
@@ -190,9 +188,7 @@ public static class Scene
 		Add<FacebookOpen>(Obj("LikeUs"));
 		Obj("ConnectFB");
 		Add<EmailComposer>(Obj("BFeedback"));
-		GameObject restart = Obj("GameOverColliderClick");
-		Add<BoxCollider>(restart);
-		Add<GameOverColliderClick>(restart);
+		Add<GameOverColliderClick>(Obj("GameOverColliderClick"));
 		GameObject guiCount = Obj("GUICOUNT");
 		Obj("TsunamiButton", guiCount);
 		Obj("MeteorButton", guiCount);
