@@ -11,7 +11,7 @@ public static class Commands
 	public static void Run(string line)
 	{
 		List<string> w = new List<string>(line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries));
-		if (w.Count == 0 || w[0].StartsWith("#")) return;
+		if (w.Count == 0) return;
 		// an object's name may hold spaces (Main Camera, FTUp2/fire truck/FireRedL): the longest run of words that names one
 		GameObject go = null, other = null;
 		if (w[0] != "key" && w[0] != "wait" && w[0] != "pref" && w.Count > 1 && (go = Name(w, 1)) == null) { Console.WriteLine("no object named " + w[1]); return; }

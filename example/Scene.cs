@@ -9,7 +9,7 @@ public static class Scene
 	// The eight lanes: the vehicles' names (as SetFurtherPosition and ResetRB read them), tags and starts.
 	public static readonly string[] Lanes = { "Up1", "Up2", "Down1", "Down2", "Left1", "Left2", "Right1", "Right2" };
 	static readonly string[] VehicleNames = { "VehicleUp1", "VehicleUp2", "VehicleDown1", "VehicleDown2", "VehicleLeftDown", "VehicleLeft", "VehicleRightUp", "VehicleRight" };
-	public static readonly string[] Tags = { "VU1", "VU2", "VD1", "VD2", "VL1", "VL2", "VR1", "VR2" };
+	static readonly string[] Tags = { "VU1", "VU2", "VD1", "VD2", "VL1", "VL2", "VR1", "VR2" };
 	static readonly Vector3[] Starts = {
 		new Vector3(8.526993f, 0.4561939f, -43.73887f), new Vector3(4.829149f, 0.4561939f, -43.73887f),
 		new Vector3(-5f, 0.4561939f, 80.48441f), new Vector3(-8.5f, 0.4561939f, 80.48441f),

@@ -126,7 +126,6 @@ namespace UnityEngine
 		public Collider collider { get { return gameObject.collider; } }
 		public Renderer renderer { get { return gameObject.renderer; } }
 		public Light light { get { return gameObject.light; } }
-		public Camera camera { get { return gameObject.camera; } }
 		public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
 		internal virtual Component Clone() { return (Component)MemberwiseClone(); }
 	}
