@@ -247,6 +247,10 @@ IEnumerator resetCameraAfterShake2() {
 
 void FTFadeIn(){
 		if (PlayerPrefs.GetInt ("TrSoundOff") == 0) {
+				if (TsunamiSfx != null) {
+						StopCoroutine ("TFFadeOutCor");
+						Destroy (TsunamiSfx);
+				}
 				TsunamiSfx = (GameObject)Instantiate (Resources.Load ("TsunamiSFX"));
 				TsunamiSfx.audio.volume = 0;
 				StartCoroutine ("FTFadeInCor");

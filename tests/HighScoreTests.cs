@@ -25,6 +25,7 @@ public class HighScoreTests : GameTest
 		Assert.False(Get("MainButtons").activeSelf);
 		Assert.True(Get("HSBack").activeSelf);
 		Run("send MenuCamera HideLeaderBoard");
+		Assert.Equal(Log.IndexOf("Social: show leaderboard"), Log.LastIndexOf("Social: show leaderboard"));
 		Assert.True(Get("MainButtons").activeSelf);
 		Assert.False(Get("HSBack").activeSelf);
 

@@ -29,6 +29,8 @@ public class PointsTests : GameTest
 		AudioListenerControll.instance.IncreasePointsAnimation();
 		Run("send MenuCamera UpdateIncreaseAnim 1500");
 		for (int i = 0; i < 4; i++) Assert.Equal("digit" + "1500"[i], Material("IncreasePoints" + i));
+		Run("send MenuCamera UpdateIncreaseAnim 500");
+		for (int i = 0; i < 4; i++) Assert.Equal("digit" + "0500"[i], Material("IncreasePoints" + i));
 	}
 
 	[Theory]

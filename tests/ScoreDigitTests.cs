@@ -6,7 +6,7 @@ public class ScoreDigitTests : GameTest
 	static string Digits(string prefix)
 	{
 		string shown = string.Empty;
-		for (int i = 0; i < 4; i++) shown += Get(prefix + i).renderer.enabled ? Material(prefix + i).Substring(5) : "-";
+		for (int i = 0; i < 4; i++) shown += Get(prefix + i).activeSelf && Get(prefix + i).renderer.enabled ? Material(prefix + i).Substring(5) : "-";
 		return shown;
 	}
 

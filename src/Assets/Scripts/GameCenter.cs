@@ -51,7 +51,6 @@ public class GameCenter : MonoBehaviour
 	static System.Action<bool> ct = (bool success) => {};
 	void HideLeaderBoard()
 	{
-		Social.ShowLeaderboardUI();
 		MainButtons.SetActive(true);
 		HSBack.SetActive(false);
 	}

@@ -143,7 +143,7 @@ public class AudioListenerControll : MonoBehaviour {
     }
 
     public void UpdateIncreaseAnim(int amount) {
-        string amountST = amount.ToString();
+        string amountST = amount.ToString("0000");
 
         AnimDigits[0].SetFontMaterial(System.Convert.ToInt32(amountST.Substring(0, 1)));
         AnimDigits[1].SetFontMaterial(System.Convert.ToInt32(amountST.Substring(1, 1)));

@@ -12,17 +12,17 @@ public class TextMeshRefresh : MonoBehaviour {
 			CarsDigits[1] = GameObject.Find("CarsDigit1").GetComponent(typeof(CustomFont)) as CustomFont;
 			CarsDigits[2] = GameObject.Find("CarsDigit2").GetComponent(typeof(CustomFont)) as CustomFont;
 			CarsDigits[3] = GameObject.Find("CarsDigit3").GetComponent(typeof(CustomFont)) as CustomFont;
-			CarsDigits[1].gameObject.SetActive(false);
-			CarsDigits[2].gameObject.SetActive(false);
-			CarsDigits[3].gameObject.SetActive(false);
+			CarsDigits[1].gameObject.renderer.enabled = false;
+			CarsDigits[2].gameObject.renderer.enabled = false;
+			CarsDigits[3].gameObject.renderer.enabled = false;
 		}else{
 			TramsDigits[0] = GameObject.Find("TramsDigit0").GetComponent(typeof(CustomFont)) as CustomFont;
 			TramsDigits[1] = GameObject.Find("TramsDigit1").GetComponent(typeof(CustomFont)) as CustomFont;
 			TramsDigits[2] = GameObject.Find("TramsDigit2").GetComponent(typeof(CustomFont)) as CustomFont;
 			TramsDigits[3] = GameObject.Find("TramsDigit3").GetComponent(typeof(CustomFont)) as CustomFont;
-			TramsDigits[1].gameObject.SetActive(false);
-			TramsDigits[2].gameObject.SetActive(false);
-			TramsDigits[3].gameObject.SetActive(false);
+			TramsDigits[1].gameObject.renderer.enabled = false;
+			TramsDigits[2].gameObject.renderer.enabled = false;
+			TramsDigits[3].gameObject.renderer.enabled = false;
 		}
 	}
 	
