@@ -174,8 +174,8 @@ public class AudioListenerControll : MonoBehaviour {
 
         yield return new WaitForSeconds(0.5f);
 
-        iTween.MoveTo2(TsunamiAnim, new Vector3(-27.43251f, -2.884681f, 5.623469f), 1f);
-        iTween.MoveTo2(PointsDAnim, new Vector3(25.7075f, 26.14399f, 6.027911f), 1f);
+        iTween.MoveTo(TsunamiAnim, new Vector3(-27.43251f, -2.884681f, 5.623469f), 1f);
+        iTween.MoveTo(PointsDAnim, new Vector3(25.7075f, 26.14399f, 6.027911f), 1f);
 
         iTween.ScaleTo(TsunamiAnim, Vector3.zero, 1);
         iTween.ScaleTo(PointsDAnim, Vector3.zero, 1);
@@ -198,8 +198,8 @@ public class AudioListenerControll : MonoBehaviour {
 
         yield return new WaitForSeconds(0.5f);
 
-        iTween.MoveTo2(MeteorAnim, new Vector3(-7.378738f, -2.884681f, 5.623469f), 1f);
-        iTween.MoveTo2(PointsDAnim, new Vector3(25.7075f, 26.14399f, 6.027911f), 1f);
+        iTween.MoveTo(MeteorAnim, new Vector3(-7.378738f, -2.884681f, 5.623469f), 1f);
+        iTween.MoveTo(PointsDAnim, new Vector3(25.7075f, 26.14399f, 6.027911f), 1f);
 
         iTween.ScaleTo(MeteorAnim, Vector3.zero, 1);
         iTween.ScaleTo(PointsDAnim, Vector3.zero, 1);
@@ -227,7 +227,7 @@ public class AudioListenerControll : MonoBehaviour {
 
         yield return new WaitForSeconds(0.5f);
 
-        iTween.MoveTo2(PintsIAnim, new Vector3(25.7075f, 26.14399f, 6.027911f), 1f);
+        iTween.MoveTo(PintsIAnim, new Vector3(25.7075f, 26.14399f, 6.027911f), 1f);
 
         iTween.ScaleTo(PintsIAnim, Vector3.zero, 1);
 

@@ -1,4 +1,4 @@
-// Stand-in for iTween (the tweening plug-in): ScaleTo, MoveTo2 and ShakePosition, each a real tween over the engine's frames
+// Stand-in for iTween (the tweening plug-in): ScaleTo, MoveTo and ShakePosition, each a real tween over the engine's frames
 // for the given time, ending at its target; a shake ends where it started. The tween lives on the target, as a component.
 using System;
 using System.Collections;
@@ -12,7 +12,7 @@ public class iTween : MonoBehaviour
 		Run(target, time, t => target.transform.localScale = from + (scale - from) * t);
 	}
 
-	public static void MoveTo2(GameObject target, Vector3 position, float time)
+	public static void MoveTo(GameObject target, Vector3 position, float time)
 	{
 		Vector3 from = target.transform.localPosition;
 		Run(target, time, t => target.transform.localPosition = from + (position - from) * t);
