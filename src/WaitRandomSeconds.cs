@@ -78,9 +78,9 @@ private void Start() {
 		}
 		}
 
-		if (((float)((float)Screen.width) / (float)Screen.height) == 1.5f) {
+		if ((float)Screen.width / Screen.height == 1.5f) {
 				cam.fieldOfView = 69f;
-		} else if (((float)((float)Screen.width) / (float)Screen.height) == 1.7777778f) {
+		} else if ((float)Screen.width / Screen.height == 1.7777778f) {
 				cam.fieldOfView = 60f;
 				GameObject.Find ("MainButtons").transform.localPosition = new Vector3 (-11.53125f, 0, 0f);
 
@@ -95,7 +95,7 @@ private void Start() {
 		GameObject.Find ("BResume").transform.localPosition = new Vector3(-36.23021f,5.720988f,-19.01286f);
 
 				for (int i = 0; i < setings.transform.GetChildCount (); i++) {
-						setings.transform.GetChild (i).transform.position = new Vector3 (setings.transform.GetChild (i).transform.position.x - 10f, setings.transform.GetChild (i).transform.position.y, setings.transform.GetChild (i).transform.position.z);
+						setings.transform.GetChild (i).position = new Vector3 (setings.transform.GetChild (i).position.x - 10f, setings.transform.GetChild (i).position.y, setings.transform.GetChild (i).position.z);
 				}
 
 		GameObject.Find ("Shop").transform.FindChild ("Left").localPosition = new Vector3 (-12f, 0f, 0f);

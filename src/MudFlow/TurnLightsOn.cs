@@ -9,12 +9,12 @@ public class TurnLightsOn : MonoBehaviour {
 						if (!(GameObject.Find ("Directional day").GetComponent (typeof(Light)) as Light).enabled) {
 							
 								transform.GetChild (0).gameObject.SetActive (true);
-								transform.GetChild (0).light.light.enabled = true;
+								transform.GetChild (0).light.enabled = true;
 								transform.GetChild (0).light.intensity = 2.5f;
 
 								transform.GetChild (1).gameObject.SetActive (true);
 								transform.GetChild (1).light.intensity = 2.5f;
-								transform.GetChild (1).light.light.enabled = true;
+								transform.GetChild (1).light.enabled = true;
 						}
 			
 				} else if (GameObject.Find ("Directional day") == null) {
@@ -25,8 +25,8 @@ public class TurnLightsOn : MonoBehaviour {
 						transform.GetChild (1).gameObject.SetActive (true);
 						transform.GetChild (1).light.intensity = 2.5f;
 			
-						transform.GetChild (0).light.light.enabled = true;
-						transform.GetChild (1).light.light.enabled = true;
+						transform.GetChild (0).light.enabled = true;
+						transform.GetChild (1).light.enabled = true;
 				}
 		}
 }

@@ -206,7 +206,7 @@ public class CreateFireTruck : MonoBehaviour {
 		
 		FTUp2GO.transform.position = new Vector3(4.829149F, 0.4561939F , -43.73887F);
 		FTUp2GO.SetActiveRecursively(true);
-		((FTUp2GO.transform.transform.FindChild("fire truck")).GetComponent(typeof(FireTruck)) 
+		((FTUp2GO.transform.FindChild("fire truck")).GetComponent(typeof(FireTruck)) 
 			as FireTruck)
 			.activeB = false;
 		// turn off lights
