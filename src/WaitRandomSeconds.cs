@@ -824,9 +824,9 @@ private void SetRBToNonStatic(GameObject RB){
 
 	IEnumerator CarSpeedIncrease(){
 		int score = 0;
-		PlayMakerFSM TempFSM = GameObject.Find ("MenuCamera").GetComponent(typeof(PlayMakerFSM)) as PlayMakerFSM;
+		PlayMakerFSM MenuCameraFSM = GameObject.Find ("MenuCamera").GetComponent(typeof(PlayMakerFSM)) as PlayMakerFSM;
 				while (true) {
-			score = TempFSM.FsmVariables.GetFsmInt ("AmountCars").Value + TempFSM.FsmVariables.GetFsmInt ("AmountTrams").Value;
+			score = MenuCameraFSM.FsmVariables.GetFsmInt ("AmountCars").Value + MenuCameraFSM.FsmVariables.GetFsmInt ("AmountTrams").Value;
 			if(score <= 450){
 				timeLoop = 15f;
 			} else{
@@ -842,9 +842,9 @@ private void SetRBToNonStatic(GameObject RB){
 
 		IEnumerator TrainSpeedIncrease(){
 				int score = 0;
-		PlayMakerFSM TempFSM = GameObject.Find ("MenuCamera").GetComponent(typeof(PlayMakerFSM)) as PlayMakerFSM;
+		PlayMakerFSM MenuCameraFSM = GameObject.Find ("MenuCamera").GetComponent(typeof(PlayMakerFSM)) as PlayMakerFSM;
 				while (true) {
-			score = TempFSM.FsmVariables.GetFsmInt ("AmountCars").Value + TempFSM.FsmVariables.GetFsmInt ("AmountTrams").Value;
+			score = MenuCameraFSM.FsmVariables.GetFsmInt ("AmountCars").Value + MenuCameraFSM.FsmVariables.GetFsmInt ("AmountTrams").Value;
 			if(score <= 450){
 				TrainTimeLoop = 15f;
 			} else{

@@ -274,10 +274,10 @@ public class CreateFireTruck : MonoBehaviour {
 		
 		yield return new WaitForSeconds(Random.Range(10.0f,15.0f));
 		// make any cars on the screen non-kinematic
-		GameObject[] VehUp1s = GameObject.FindGameObjectsWithTag("VD2");
-		for(int i = 0; i<VehUp1s.Length; i++)
+		GameObject[] VehDown2s = GameObject.FindGameObjectsWithTag("VD2");
+		for(int i = 0; i<VehDown2s.Length; i++)
 		{
-			VehUp1s[i].rigidbody.isKinematic = false;
+			VehDown2s[i].rigidbody.isKinematic = false;
 		}
 		
 		FTD2GO.transform.position = new Vector3(-8.5F, 0.4561939F , 80.48441F);
@@ -314,10 +314,10 @@ public class CreateFireTruck : MonoBehaviour {
 		
 		yield return new WaitForSeconds(Random.Range(10.0f,15.0f));
 		// make any cars on the screen non-kinematic
-		GameObject[] VehUp1s = GameObject.FindGameObjectsWithTag("VD1");
-		for(int i = 0; i<VehUp1s.Length; i++)
+		GameObject[] VehDown1s = GameObject.FindGameObjectsWithTag("VD1");
+		for(int i = 0; i<VehDown1s.Length; i++)
 		{
-			VehUp1s[i].rigidbody.isKinematic = false;
+			VehDown1s[i].rigidbody.isKinematic = false;
 		}
 		
 		FTD1GO.transform.position = new Vector3(-5F, 0.4561939F , 80.48441F);
@@ -353,10 +353,10 @@ public class CreateFireTruck : MonoBehaviour {
 		
 		yield return new WaitForSeconds(Random.Range(10.0f,15.0f));
 		// make any cars on the screen non-kinematic
-		GameObject[] VehUp1s = GameObject.FindGameObjectsWithTag("VL2");
-		for(int i = 0; i<VehUp1s.Length; i++)
+		GameObject[] VehLeft2s = GameObject.FindGameObjectsWithTag("VL2");
+		for(int i = 0; i<VehLeft2s.Length; i++)
 		{
-			VehUp1s[i].rigidbody.isKinematic = false;
+			VehLeft2s[i].rigidbody.isKinematic = false;
 		}
 		
 		FTL2GO.transform.position = new Vector3(70F, 0.4561939F , 4.737285F);
@@ -392,10 +392,10 @@ public class CreateFireTruck : MonoBehaviour {
 		
 		yield return new WaitForSeconds(Random.Range(10.0f,15.0f));
 		// make any cars on the screen non-kinematic
-		GameObject[] VehUp1s = GameObject.FindGameObjectsWithTag("VL1");
-		for(int i = 0; i<VehUp1s.Length; i++)
+		GameObject[] VehLeft1s = GameObject.FindGameObjectsWithTag("VL1");
+		for(int i = 0; i<VehLeft1s.Length; i++)
 		{
-			VehUp1s[i].rigidbody.isKinematic = false;
+			VehLeft1s[i].rigidbody.isKinematic = false;
 		}
 		
 		FTL1GO.transform.position = new Vector3(70F, 0.4561939F , 1.151317F);
@@ -431,10 +431,10 @@ public class CreateFireTruck : MonoBehaviour {
 		
 		yield return new WaitForSeconds(Random.Range(10.0f,15.0f));
 		// make any cars on the screen non-kinematic
-		GameObject[] VehUp1s = GameObject.FindGameObjectsWithTag("VR2");
-		for(int i = 0; i<VehUp1s.Length; i++)
+		GameObject[] VehRight2s = GameObject.FindGameObjectsWithTag("VR2");
+		for(int i = 0; i<VehRight2s.Length; i++)
 		{
-			VehUp1s[i].rigidbody.isKinematic = false;
+			VehRight2s[i].rigidbody.isKinematic = false;
 		}
 		
 		FTR1GO.transform.position = new Vector3(-70F, 0.4561939F , -4.493362F);
@@ -470,10 +470,10 @@ public class CreateFireTruck : MonoBehaviour {
 		
 		yield return new WaitForSeconds(Random.Range(10.0f,15.0f));
 		// make any cars on the screen non-kinematic
-		GameObject[] VehUp1s = GameObject.FindGameObjectsWithTag("VR1");
-		for(int i = 0; i<VehUp1s.Length; i++)
+		GameObject[] VehRight1s = GameObject.FindGameObjectsWithTag("VR1");
+		for(int i = 0; i<VehRight1s.Length; i++)
 		{
-			VehUp1s[i].rigidbody.isKinematic = false;
+			VehRight1s[i].rigidbody.isKinematic = false;
 		}
 		
 		FTR2GO.transform.position = new Vector3(-70F, 0.4561939F , -1.228867F);

@@ -3,7 +3,7 @@ using System.Collections;
 
 public class SwitchLightCoroutineRight : MonoBehaviour {
 	
-	private PlayMakerFSM lightUpFSM;
+	private PlayMakerFSM lightRightFSM;
 	
 	// Use this for initialization
 	void Start () {
@@ -16,7 +16,7 @@ public class SwitchLightCoroutineRight : MonoBehaviour {
 		GameObject.Find("traffic_lights_euRight").transform.FindChild("Mesh 1").renderer.materials[2].color = Color.white;
 		GameObject.Find("traffic_lights_euRight").transform.FindChild("Mesh 1").renderer.materials[4].color = new Color(0.09803922f, 0.09803922f, 0.09803922f, 1f);
 		
-		lightUpFSM = gameObject.GetComponent(typeof(PlayMakerFSM)) as PlayMakerFSM;				
+		lightRightFSM = gameObject.GetComponent(typeof(PlayMakerFSM)) as PlayMakerFSM;				
 
 	}
 	
@@ -36,7 +36,7 @@ public class SwitchLightCoroutineRight : MonoBehaviour {
 		GameObject.Find("traffic_lights_euRight").transform.FindChild("Mesh 1").renderer.materials[2].color = new Color(0.09803922f, 0.09803922f, 0.09803922f, 1f);
 		yield return new WaitForSeconds(0.75f);
 		
-		lightUpFSM.Fsm.Event("backFromGreenToListener");
+		lightRightFSM.Fsm.Event("backFromGreenToListener");
 	}
 	
 	private IEnumerator SwitchLightToR(bool state){
@@ -48,6 +48,6 @@ public class SwitchLightCoroutineRight : MonoBehaviour {
 		GameObject.Find("traffic_lights_euRight").transform.FindChild("Mesh 1").renderer.materials[4].color = new Color(0.09803922f, 0.09803922f, 0.09803922f, 1f);
 		yield return new WaitForSeconds(0.75f);
 		
-		lightUpFSM.Fsm.Event("backFromRedToListener");
+		lightRightFSM.Fsm.Event("backFromRedToListener");
 	}
 }

@@ -3,7 +3,7 @@ using System.Collections;
 
 public class SwitchLightTrainDownCoroutine : MonoBehaviour {
 	
-	private PlayMakerFSM lightTrainUpFSM;
+	private PlayMakerFSM lightTrainDownFSM;
 	
 	// Use this for initialization
 	void Start () {
@@ -14,7 +14,7 @@ public class SwitchLightTrainDownCoroutine : MonoBehaviour {
 		GameObject.Find("BoxTrainDown").transform.FindChild("Mesh").renderer.materials[0].color = Color.white;
 		
 		
-		lightTrainUpFSM = gameObject.GetComponent(typeof(PlayMakerFSM)) as PlayMakerFSM;				
+		lightTrainDownFSM = gameObject.GetComponent(typeof(PlayMakerFSM)) as PlayMakerFSM;				
 
 	}
 	
@@ -32,7 +32,7 @@ public class SwitchLightTrainDownCoroutine : MonoBehaviour {
 		GameObject.Find("BoxTrainDown").transform.FindChild("Mesh").renderer.materials[0].color = new Color(0.09803922f, 0.09803922f, 0.09803922f, 1f);
 		yield return new WaitForSeconds(0.25f);
 		
-		lightTrainUpFSM.Fsm.Event("backFromGreenToListener");
+		lightTrainDownFSM.Fsm.Event("backFromGreenToListener");
 	}
 	
 	private IEnumerator SwitchLightToR(bool state){
@@ -41,6 +41,6 @@ public class SwitchLightTrainDownCoroutine : MonoBehaviour {
 		GameObject.Find("BoxTrainDown").transform.FindChild("Mesh").renderer.materials[0].color = Color.white;
 		yield return new WaitForSeconds(0.25f);
 		
-		lightTrainUpFSM.Fsm.Event("backFromRedToListener");
+		lightTrainDownFSM.Fsm.Event("backFromRedToListener");
 	}
 }
