@@ -39,7 +39,6 @@ public int AmountOfStartedCounters;
 
 public static WaitRandomSeconds instance;
 private Camera cam;
-private PlayMakerFSM TempFSM;
 private GameObject TsunamiButton;
 private GameObject MeteorButton;
 private bool gamePlayeStarted;
@@ -60,7 +59,6 @@ private IEnumerator DelayGameOver(){
 private void Start() {
 	resetcarSpeedMultiplyer = carSpeedMultiplyer;
 	resettrainSpeedMultiplyer = trainSpeedMultiplyer;
-	TempFSM = gameObject.GetComponent(typeof(PlayMakerFSM)) as PlayMakerFSM;
 
 
 		cam = GameObject.Find ("Main Camera").camera;
@@ -149,10 +147,10 @@ void ClickMeteorButton(){
 	}
 
 					private void Update() {
-					if (!tsunami && gamePlayeStarted && TempFSM.FsmVariables.GetFsmInt ("TsunamisAmount").Value >= 1 && !TsunamiButton.activeSelf) {
+					if (!tsunami && gamePlayeStarted && SpawnManagerFSM.FsmVariables.GetFsmInt ("TsunamisAmount").Value >= 1 && !TsunamiButton.activeSelf) {
 							TsunamiButton.SetActive (true);
 					}
-					if(!meteor && gamePlayeStarted && TempFSM.FsmVariables.GetFsmInt ("MeteorsAmount").Value >= 1 && !MeteorButton.activeSelf) {
+					if(!meteor && gamePlayeStarted && SpawnManagerFSM.FsmVariables.GetFsmInt ("MeteorsAmount").Value >= 1 && !MeteorButton.activeSelf) {
 						MeteorButton.SetActive (true);
 					}
 					if (!gamePlayeStarted || tsunami) {
@@ -288,8 +286,7 @@ public void TsunamiBegin(){
 
 			int tsunamisBought = PlayerPrefs.GetInt ("TsunamisBought");
 			PlayerPrefs.SetInt ("TsunamisBought", tsunamisBought - 1);
-		PlayMakerFSM TempFSM = gameObject.GetComponent(typeof(PlayMakerFSM)) as PlayMakerFSM;
-		TempFSM.FsmVariables.GetFsmInt ("TsunamisAmount").Value = PlayerPrefs.GetInt ("TsunamisBought");
+		SpawnManagerFSM.FsmVariables.GetFsmInt ("TsunamisAmount").Value = PlayerPrefs.GetInt ("TsunamisBought");
 		StopCoroutine ("WaitRandomSecondTrainDown");
 		StopCoroutine ("WaitRandomSecondTrainUp");
 				CreateFireTruck.instance.StopFireTruck ();
@@ -297,7 +294,7 @@ public void TsunamiBegin(){
 				meteor = true;
 		SpawnManagerFSM.Fsm.Event("waitForTsunamiToEnd");
 
-		TempFSM.FsmVariables.GetFsmBool ("tsunami").Value = true;
+		SpawnManagerFSM.FsmVariables.GetFsmBool ("tsunami").Value = true;
 
 		        
 				for (int i = 0; i < 6; i++) {
@@ -358,14 +355,13 @@ public void MeteorBegin(){
 
 		int meteorBought = PlayerPrefs.GetInt ("MeteorBought");
 		PlayerPrefs.SetInt ("MeteorBought", meteorBought - 1);
-		PlayMakerFSM TempFSM = gameObject.GetComponent(typeof(PlayMakerFSM)) as PlayMakerFSM;
-		TempFSM.FsmVariables.GetFsmInt ("MeteorsAmount").Value = PlayerPrefs.GetInt ("MeteorBought");
+		SpawnManagerFSM.FsmVariables.GetFsmInt ("MeteorsAmount").Value = PlayerPrefs.GetInt ("MeteorBought");
 		StopCoroutine ("WaitRandomSecondTrainDown");
 		StopCoroutine ("WaitRandomSecondTrainUp");
 		CreateFireTruck.instance.StopFireTruck ();
 		SpawnManagerFSM.Fsm.Event("waitForTsunamiToEnd");
 		
-		TempFSM.FsmVariables.GetFsmBool ("tsunami").Value = true;
+		SpawnManagerFSM.FsmVariables.GetFsmBool ("tsunami").Value = true;
 		
 		
 		for (int i = 0; i < 6; i++) {
@@ -602,7 +598,7 @@ private void SetRBToNonStatic(GameObject RB){
 				}
 				SpawnManagerFSM.Fsm.Event ("StartsGame");
 
-				TempFSM.FsmVariables.GetFsmBool ("tsunami").Value = false;
+				SpawnManagerFSM.FsmVariables.GetFsmBool ("tsunami").Value = false;
 		}
 
 
